@@ -1,0 +1,35 @@
+using UnityEngine;
+
+/// <summary>
+/// Calls FindCamera on each of the four background layers that has a ParallaxLayer or BackGround
+/// component; all four fields must be assigned.
+/// </summary>
+public class FindCamera : MonoBehaviour {
+
+
+
+	public GameObject bg1, bg2, bg3, bg4;
+
+	public void FindCameraInChil () {
+
+		if (bg1.GetComponent<ParallaxLayer>() != null)
+			bg1.GetComponent<ParallaxLayer>().FindCamera();
+		if (bg2.GetComponent<ParallaxLayer>() != null)
+			bg2.GetComponent<ParallaxLayer>().FindCamera();
+		if (bg3.GetComponent<ParallaxLayer>() != null)
+			bg3.GetComponent<ParallaxLayer>().FindCamera();
+		if (bg4.GetComponent<ParallaxLayer>() != null)
+			bg4.GetComponent<ParallaxLayer>().FindCamera();
+
+
+		// A layer holding both components gets both calls, parallax first.
+		if (bg1.GetComponent<BackGround>() != null)
+			bg1.GetComponent<BackGround>().FindCamera();
+		if (bg2.GetComponent<BackGround>() != null)
+			bg2.GetComponent<BackGround>().FindCamera();
+		if (bg3.GetComponent<BackGround>() != null)
+			bg3.GetComponent<BackGround>().FindCamera();
+		if (bg4.GetComponent<BackGround>() != null)
+			bg4.GetComponent<BackGround>().FindCamera();
+    }
+}
