@@ -462,7 +462,7 @@ public class UIManager : MonoBehaviour {
 			UIDiamond2.GetComponent<RectTransform>().localPosition = new Vector3(-39f+ (pos.x-StartLevel.transform.position.x) * 135.5f / (EndLevel.transform.position.x - StartLevel.transform.position.x),UIDiamond2.GetComponent<RectTransform>().localPosition.y,UIDiamond2.GetComponent<RectTransform>().localPosition.z);
 		
 		if(i==3)
-			UIDiamond3.GetComponent<RectTransform>().localPosition = new Vector3(-39f+ (pos.x-StartLevel.transform.position.x) * 135.5f / (EndLevel.transform.position.x - StartLevel.transform.position.x),UIDiamond2.GetComponent<RectTransform>().localPosition.y,UIDiamond2.GetComponent<RectTransform>().localPosition.z);
+			UIDiamond3.GetComponent<RectTransform>().localPosition = new Vector3(-39f+ (pos.x-StartLevel.transform.position.x) * 135.5f / (EndLevel.transform.position.x - StartLevel.transform.position.x),UIDiamond3.GetComponent<RectTransform>().localPosition.y,UIDiamond3.GetComponent<RectTransform>().localPosition.z);
 		
 	}
 	public void SetUIDiamond(int i)

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ProjectileB : MonoBehaviour {
+
+	public string NameProjectile;
+}

@@ -1,0 +1,7 @@
+public class StageClear : UIPanel {
+
+	public void SetActiveChil(bool x)
+	{
+		SetActiveUI(x);
+	}
+}

@@ -1,0 +1,7 @@
+public class UIBuy5Lifes : UIPanel {
+
+	public void SetActiveUIBuy5Lifes(bool x)
+	{
+		SetActiveUI(x);
+	}
+}

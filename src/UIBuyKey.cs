@@ -1,0 +1,7 @@
+public class UIBuyKey : UIPanel {
+
+	public void SetActiveUIBuyKey(bool x)
+	{
+		SetActiveUI(x);
+	}
+}

@@ -1,0 +1,2 @@
+public class UIQuitGamePlay : UIPanel {
+}

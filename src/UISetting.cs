@@ -1,0 +1,2 @@
+public class UISetting : UIPanel {
+}

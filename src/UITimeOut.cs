@@ -1,0 +1,7 @@
+public class UITimeOut : UIPanel {
+
+	public void SetActiveUITimeOut(bool x)
+	{
+		SetActiveUI(x);
+	}
+}

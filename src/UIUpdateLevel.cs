@@ -1,0 +1,7 @@
+public class UIUpdateLevel : UIPanel {
+
+	public void SetActiveUIUpdateLevel(bool x)
+	{
+		SetActiveUI(x);
+	}
+}
