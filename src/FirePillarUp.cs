@@ -312,6 +312,7 @@ public class FirePillarUp : MonoBehaviour {
     public void DisableIce()
     {
         checkIce = false;
+        startFirePillar = false;
         startFirePillarEnd = false;
         startFirePillarUp = true;
         animator.enabled = true;
@@ -362,10 +363,10 @@ public class FirePillarUp : MonoBehaviour {
             }
         }
 
-        // A Boom hit thaws the pillar after one second; the six-second thaw is still pending and
-        // will run again.
+        // A Boom hit thaws the pillar after one second in place of the pending six-second thaw.
         if (collider.tag == "Boom")
         {
+            CancelInvoke("DisableIce");
             Invoke("DisableIce", 1f);
         }
     }
@@ -380,7 +381,8 @@ public class FirePillarUp : MonoBehaviour {
         GetComponent<tk2dSpriteAnimator>().enabled = true;
         GetComponent<tk2dSprite>().enabled = true;
         startFirePillar = true;
-        
+        startFirePillarUp = false;
+        startFirePillarEnd = false;
 
     }
     public void OnBecameInvisible()

@@ -224,7 +224,7 @@ public class UIManager : MonoBehaviour {
 	public void SetTime(float time)
 	{
 		
-		if(TimeText.text != null)
+		if(TimeText != null)
 		{
 			TimeText.text = "" + PersistentSingleton<GameManager>.Instance.TimePlay.ToString("000");
 			

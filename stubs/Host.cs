@@ -81,6 +81,8 @@ namespace UnityEngine
 
         internal static void Invoke(MonoBehaviour owner, string method, float delay) => invokes.Add((owner, method, Time.time + delay));
 
+        internal static void CancelInvoke(MonoBehaviour owner, string method) => invokes.RemoveAll(i => i.owner == owner && i.method == method);
+
         internal static void Destroy(Object target, float delay) => destroys.Add((target, Time.time + delay));
 
         /// <summary>Runs the coroutine to its first wait, then on each frame once the wait is over.</summary>
