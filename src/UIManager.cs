@@ -107,7 +107,7 @@ public class UIManager : MonoBehaviour {
 		
 		
 		if(LevelText!=null)
-			LevelText.GetComponent<Text>().enabled = state;
+			LevelText.enabled = state;
 		if(LifesText!=null)
 			LifesText.enabled = state;
 		if(CoinText!=null)
@@ -115,7 +115,7 @@ public class UIManager : MonoBehaviour {
 		if(PointsText!=null)
 			PointsText.enabled = state;
 		if(TimeText!=null)
-			TimeText.GetComponent<Text>().enabled = state;
+			TimeText.enabled = state;
 		
 	}
 	
@@ -488,9 +488,9 @@ public class UIManager : MonoBehaviour {
 	{
 		
 		
-		TimeText.GetComponent<Text>().color = Color.white;
+		TimeText.color = Color.white;
 		yield return new WaitForSeconds(0.5f);
-		TimeText.GetComponent<Text>().color = Color.red;
+		TimeText.color = Color.red;
 		yield return new WaitForSeconds(0.5f);
 		
 		
@@ -626,7 +626,7 @@ public class UIManager : MonoBehaviour {
 		for(int i=0;i<=255;i+=5)
 		{
 			Color32 color32 = new Color32(255,255,255,Convert.ToByte(i));
-			BlackImage.GetComponent<Image>().color = color32;
+			BlackImage.color = color32;
 			
 			yield return new WaitForSeconds(0.02f);
 			
@@ -645,7 +645,7 @@ public class UIManager : MonoBehaviour {
 		for(int i=255;i>-1;i-=5)
 		{
 			Color32 color32 = new Color32(255,255,255,Convert.ToByte(i));
-			BlackImage.GetComponent<Image>().color = color32;
+			BlackImage.color = color32;
 			
 			yield return new WaitForSeconds(0.02f);
 			

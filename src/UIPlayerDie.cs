@@ -19,12 +19,12 @@ public class UIPlayerDie : MonoBehaviour {
 	private bool active;
 	void Start () 
 	{
-		imageWhite.GetComponent<Image>().enabled = false;
-		imageTitle.GetComponent<Image>().enabled = false;
-		imageSettingBoard.GetComponent<Image>().enabled = false;
+		imageWhite.enabled = false;
+		imageTitle.enabled = false;
+		imageSettingBoard.enabled = false;
 		ButtonRetry.SetActive(false);
 		ButtonQuit.SetActive(false);
-		textQuit.GetComponent<Text>().enabled = false;
+		textQuit.enabled = false;
 	}
 	
 	/// <summary>
@@ -33,12 +33,12 @@ public class UIPlayerDie : MonoBehaviour {
 	public void SetActiveUIPlayerDie(bool x)
 	{
 		active = true;
-		imageWhite.GetComponent<Image>().enabled = true;
-		imageTitle.GetComponent<Image>().enabled = true;
-		imageSettingBoard.GetComponent<Image>().enabled = true;
+		imageWhite.enabled = true;
+		imageTitle.enabled = true;
+		imageSettingBoard.enabled = true;
 		ButtonRetry.SetActive(true);
 		ButtonQuit.SetActive(true);
-		textQuit.GetComponent<Text>().enabled = true;
+		textQuit.enabled = true;
 	}
 	
 	
@@ -52,12 +52,12 @@ public class UIPlayerDie : MonoBehaviour {
 		{
 			PersistentSingleton<SoundsManager>.Instance.PlaySound(ClickSound,transform.position);
 		}
-		imageWhite.GetComponent<Image>().enabled = false;
-		imageTitle.GetComponent<Image>().enabled = false;
-		imageSettingBoard.GetComponent<Image>().enabled = false;
+		imageWhite.enabled = false;
+		imageTitle.enabled = false;
+		imageSettingBoard.enabled = false;
 		ButtonRetry.SetActive(false);
 		ButtonQuit.SetActive(false);
-		textQuit.GetComponent<Text>().enabled = false;
+		textQuit.enabled = false;
 		if(PersistentSingleton<GameManager>.Instance.Lifes>0)
 		{
 			Application.LoadLevel(Application.loadedLevel);

@@ -25,7 +25,7 @@ public class UIQuitGame : MonoBehaviour {
 		ButtonKO.SetActive(false);
 		TextQuit.SetActive(false);
 		
-		WhiteImage.GetComponent<Image>().enabled = false;
+		WhiteImage.enabled = false;
 	}
 	
 	/// <summary>
@@ -43,7 +43,7 @@ public class UIQuitGame : MonoBehaviour {
 			ButtonKO.SetActive(true);
 			TextQuit.SetActive(true);
 			
-			WhiteImage.GetComponent<Image>().enabled = true;
+			WhiteImage.enabled = true;
 		}
 		
 		if(check)
@@ -55,7 +55,7 @@ public class UIQuitGame : MonoBehaviour {
 			ButtonKO.SetActive(false);
 			TextQuit.SetActive(false);
 			
-			WhiteImage.GetComponent<Image>().enabled = false;
+			WhiteImage.enabled = false;
 		}
 	}
 	
