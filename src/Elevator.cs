@@ -43,7 +43,7 @@ public class Elevator : MonoBehaviour {
         {
             GameObject clone = Instantiate(Elevator2);
             clone.transform.parent = gameObject.transform;
-            clone.transform.position = new Vector2(GetComponent<Transform>().position.x + x * sizeX, GetComponent<Transform>().position.y);
+            clone.transform.position = new Vector2(transform.position.x + x * sizeX, transform.position.y);
             x++;
         }
 

@@ -24,7 +24,7 @@ public class FireBar : MonoBehaviour {
         {
             GameObject clone = Instantiate(fireBar[x]);
             clone.transform.parent = gameObject.transform;
-            clone.transform.position = new Vector2(GetComponent<Transform>().position.x + x * sizeX, GetComponent<Transform>().position.y);
+            clone.transform.position = new Vector2(transform.position.x + x * sizeX, transform.position.y);
             x++;
         }
 

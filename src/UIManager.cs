@@ -332,11 +332,11 @@ public class UIManager : MonoBehaviour {
 		// scale.
 		if(Screen.width==1600)
 		{
-			GameObject.Find("VideoProp").transform.GetChild(0).transform.localScale = new Vector3(0.5f,0.5f,1);
+			GameObject.Find("VideoProp").transform.GetChild(0).localScale = new Vector3(0.5f,0.5f,1);
 		}
 		else
 		{
-			GameObject.Find("VideoProp").transform.GetChild(0).transform.localScale = new Vector3(1f,1f,1);
+			GameObject.Find("VideoProp").transform.GetChild(0).localScale = new Vector3(1f,1f,1);
 		}
 		
 		
@@ -398,7 +398,7 @@ public class UIManager : MonoBehaviour {
 		}
 		//head white bar
 		float distanceMovedInX = (_player.position - _lastPosition).x;
-		if(Mathf.Abs(distanceMovedInX) > 0 && _player.transform.position.x>startPosPlayer.x && _player.transform.position.x < EndLevel.transform.position.x)
+		if(Mathf.Abs(distanceMovedInX) > 0 && _player.position.x>startPosPlayer.x && _player.position.x < EndLevel.transform.position.x)
 		{
 			HeadWhite1.rectTransform.localPosition = new Vector3(HeadWhite1.rectTransform.localPosition.x + distanceMovedInX / Mathf.Abs(EndLevel.transform.position.x - StartLevel.transform.position.x) * 135.5f,HeadWhite1.rectTransform.localPosition.y,HeadWhite1.rectTransform.localPosition.z);
 			// Keeps the reference position from falling behind StartLevel.
@@ -415,14 +415,14 @@ public class UIManager : MonoBehaviour {
 		{
 			// Outside the tracked range the marker snaps to its start, or to 39.5 once the player
 			// passes EndLevel.
-			if(_player.transform.position.x < startPosPlayer.x)
+			if(_player.position.x < startPosPlayer.x)
 			{
 				
 				HeadWhite1.rectTransform.localPosition = new Vector3(StartPosHead.x,StartPosHead.y,StartPosHead.z);
 				
 				
 			}
-			else if(_player.transform.position.x > EndLevel.transform.position.x)
+			else if(_player.position.x > EndLevel.transform.position.x)
 			{
 				HeadWhite1.rectTransform.localPosition = new Vector3(39.5f,StartPosHead.y,StartPosHead.z);
 
